@@ -8,8 +8,8 @@ namespace PrivaNex
         #region Constants
         private static String ENTITLEMENT_ID_PREFIX = "E";
         private static String LINEITEM_ID_PREFIX = "A";
-        private static String PRODUKTTYPE_COMERCIAL = "C";
-        private static String PRODUKTTYPE_FREE = "F";
+        private static String PRODUCTTYPE_COMMERCIAL = "C";
+        private static String PRODUCTTYPE_FREE = "F";
 
         /// <summary>
         /// This is the 31-character alphabet: the letters without I, O and Q, then the digits 2 to
@@ -20,14 +20,14 @@ namespace PrivaNex
 			'U', 'V', 'W', 'X', 'Y', 'Z', '2', '3', '4', '5', '6',
 			'7', '8', '9'
 		};
-        private static int ACTVIVATION_ID_LENGTH = "A-W3G5-CX9D-TW7N".Length;
-        private static int CHECKSUMM_POS = 14;
+        private static int ACTIVATION_ID_LENGTH = "A-W3G5-CX9D-TW7N".Length;
+        private static int CHECKSUM_POS = 14;
         private static char ID_DELIMITER = '-';
         private static char ID_A = LINEITEM_ID_PREFIX.ToCharArray()[0];
         private static char ID_E = ENTITLEMENT_ID_PREFIX.ToCharArray()[0];
-        private static char ID_C = PRODUKTTYPE_COMERCIAL.ToCharArray()[0];
-        private static char ID_F = PRODUKTTYPE_FREE.ToCharArray()[0];
-        private static int PRODCUTYPE_POS = 8;
+        private static char ID_C = PRODUCTTYPE_COMMERCIAL.ToCharArray()[0];
+        private static char ID_F = PRODUCTTYPE_FREE.ToCharArray()[0];
+        private static int PRODUCTTYPE_POS = 8;
         private static int ITEMTYPE_POS = 1;
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace PrivaNex
         public static int idValid(String id)
             {
             int idBits = 0;
-            int sunnAll = 0;
+            int weightedSum = 0;
             char charAt;
             int cardinal = 0;
             char checkSignFromId = ' ';
@@ -61,13 +61,13 @@ namespace PrivaNex
             // throws here instead of returning 0.
             String idUpperCased = id.ToUpper();
             id = idUpperCased;
-            if (id.Length != ACTVIVATION_ID_LENGTH)
+            if (id.Length != ACTIVATION_ID_LENGTH)
                 {
                 return 0;
                 }
 
             // Positions are 1-based, and the checksum uses them as weights.
-            for (int i = 1; i <= ACTVIVATION_ID_LENGTH; i++)
+            for (int i = 1; i <= ACTIVATION_ID_LENGTH; i++)
                 {
                 charAt = id.Substring(i - 1,1).ToCharArray()[0];
                 if (i == ITEMTYPE_POS)
@@ -80,7 +80,7 @@ namespace PrivaNex
                     // product-type bit.
                     idBits |= charAt == ID_A ? ACTIVATION : ENTITLEMENT;
                     }
-                if (i == PRODCUTYPE_POS)
+                if (i == PRODUCTTYPE_POS)
                     {
                     if (charAt != ID_C && charAt != ID_F)
                         {
@@ -107,24 +107,24 @@ namespace PrivaNex
                 // The character at position 14 is the check sign, so it is left out of the sum.
                 // Every other non-dash character adds its idMap index times its 1-based position.
                 // For example, 'C' (index 2) at position 3 adds 6.
-                if (i == CHECKSUMM_POS)
+                if (i == CHECKSUM_POS)
                     {
                     checkSignFromId = charAt;
                     }
                 else if (charAt != ID_DELIMITER)
                     {
                     cardinal = GetCardinalByValue(charAt);
-                    sunnAll += cardinal * i;
+                    weightedSum += cardinal * i;
                     }
                 }
             // The weighted sum is reduced modulo the 31-character alphabet, so the result is
             // always a valid index into idMap. For example, a total of 100 gives 100 % 31 = 7,
             // whose check character is 'H'.
-            sunnAll = sunnAll % (idMap.Length);
+            weightedSum = weightedSum % (idMap.Length);
 
             bool result = checkSignFromId
                     .Equals(
-                    GetValueByCardinal(sunnAll));
+                    GetValueByCardinal(weightedSum));
 
             if (!result)
                 {
