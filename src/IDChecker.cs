@@ -59,8 +59,7 @@ namespace PrivaNex
 
             // The ID is upper-cased before any checks, so lowercase input is accepted. A null id
             // throws here instead of returning 0.
-            String idUpperCased = id.ToUpper();
-            id = idUpperCased;
+            id = id.ToUpper();
             if (id.Length != ACTIVATION_ID_LENGTH)
                 {
                 return 0;
@@ -122,11 +121,7 @@ namespace PrivaNex
             // whose check character is 'H'.
             weightedSum = weightedSum % (idMap.Length);
 
-            bool result = checkSignFromId
-                    .Equals(
-                    GetValueByCardinal(weightedSum));
-
-            if (!result)
+            if (checkSignFromId != GetValueByCardinal(weightedSum))
                 {
                 return 0;
                 }
@@ -147,8 +142,7 @@ namespace PrivaNex
             }
 
         private static char GetValueByCardinal(int cardinal) {
-            char value = idMap[cardinal];
-            return value;
+            return idMap[cardinal];
         }
 
         public static int GetEntitlement() { return ENTITLEMENT; }
