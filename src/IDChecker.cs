@@ -23,10 +23,10 @@ namespace PrivaNex
         private static int ACTIVATION_ID_LENGTH = "A-W3G5-CX9D-TW7N".Length;
         private static int CHECKSUM_POS = 14;
         private static char ID_DELIMITER = '-';
-        private static char ID_A = LINEITEM_ID_PREFIX.ToCharArray()[0];
-        private static char ID_E = ENTITLEMENT_ID_PREFIX.ToCharArray()[0];
-        private static char ID_C = PRODUCTTYPE_COMMERCIAL.ToCharArray()[0];
-        private static char ID_F = PRODUCTTYPE_FREE.ToCharArray()[0];
+        private static char ID_A = LINEITEM_ID_PREFIX[0];
+        private static char ID_E = ENTITLEMENT_ID_PREFIX[0];
+        private static char ID_C = PRODUCTTYPE_COMMERCIAL[0];
+        private static char ID_F = PRODUCTTYPE_FREE[0];
         private static int PRODUCTTYPE_POS = 8;
         private static int ITEMTYPE_POS = 1;
 
@@ -68,7 +68,7 @@ namespace PrivaNex
             // Positions are 1-based, and the checksum uses them as weights.
             for (int i = 1; i <= ACTIVATION_ID_LENGTH; i++)
                 {
-                charAt = id.Substring(i - 1,1).ToCharArray()[0];
+                charAt = id[i - 1];
                 if (i == ITEMTYPE_POS)
                     {
                     if (charAt != ID_A && charAt != ID_E)
